@@ -1,17 +1,13 @@
 using BepInEx;
 using HarmonyLib;
-using Unity.Netcode.Components;
 using Unity.Netcode;
 using BepInEx.Logging;
 using ControlCompany.Patches;
 using GameNetcodeStuff;
 using UnityEngine;
-using UnityEngine.Diagnostics;
 using ControlCompany.Core;
 using System;
-using UnityEngine.Serialization;
 using BepInEx.Configuration;
-using Unity.Profiling;
 using System.Reflection.Emit;
 using ControlCompany.Core.Config;
 
