@@ -51,10 +51,10 @@ namespace ControlCompany
             logger.LogInfo($"Completed patching. Initializing.");
             // The config manager lives on its own hidden object kept across scene loads, so
             // ConfigManager.Instance exists before any StartOfRound.Awake reads it.
-            var testConfig = new GameObject("control_company_config_manager");
-            testConfig.AddComponent<ConfigManager>();
-            testConfig.hideFlags = HideFlags.HideAndDontSave;
-            DontDestroyOnLoad(testConfig);
+            var configManagerGO = new GameObject("control_company_config_manager");
+            configManagerGO.AddComponent<ConfigManager>();
+            configManagerGO.hideFlags = HideFlags.HideAndDontSave;
+            DontDestroyOnLoad(configManagerGO);
             logger.LogInfo($"Completed initialization.");
 
             isInitialized = true;
