@@ -16,12 +16,12 @@ namespace ControlCompany.Patches
         }
 
         /// <summary>
-        /// Named StartGame but bound to RefreshEnemiesList; initialization needs the populated
-        /// enemy list, not round start itself.
+        /// Bound to RefreshEnemiesList rather than round start, as initialization needs the
+        /// populated enemy list.
         /// </summary>
         [HarmonyPatch(typeof(RoundManager), nameof(RoundManager.RefreshEnemiesList))]  //this is ran after the enemy list is populated
         [HarmonyPostfix]
-        private static void StartGamePostfix()
+        private static void RefreshEnemiesListPostfix()
         {
             if (ControlCenter.Instance != null)
                 ControlCenter.Instance.StartOfRoundInitialization();
