@@ -22,8 +22,7 @@ namespace ControlCompany.Patches
             // stays blocked whenever process was false.
             if (ControlCenter.Instance.CurrentControlledEnemy.GetType() == typeof(EnemyAIController))
             {
-                EnemyAIController enemy = (EnemyAIController)ControlCenter.Instance.CurrentControlledEnemy;
-                process = process || enemy.EnemyAI != __instance;
+                process = process || ControlCenter.Instance.CurrentControlledEnemy.EnemyAI != __instance;
             }
             return process;
         }
@@ -41,8 +40,7 @@ namespace ControlCompany.Patches
             bool process = ControlCenter.Instance.GetHostPlayer().actualClientId == clientId || ControlCenter.Instance.CurrentControlledEnemy.IsAIControlled;
             if (ControlCenter.Instance.CurrentControlledEnemy.GetType() == typeof(EnemyAIController))
             {
-                EnemyAIController enemy = (EnemyAIController)ControlCenter.Instance.CurrentControlledEnemy;
-                process = process || enemy.EnemyAI != __instance;
+                process = process || ControlCenter.Instance.CurrentControlledEnemy.EnemyAI != __instance;
             }
             return process;
         }
