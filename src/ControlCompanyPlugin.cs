@@ -22,7 +22,7 @@ namespace ControlCompany
     {
         private const string modGUID = "ControlCompany.ControlCompany";
         private const string modName = "ControlCompany";
-        private const string modVersion = "1.3.4";
+        internal const string modVersion = "1.3.4";
 
         readonly Harmony harmony = new Harmony(modGUID);
 

@@ -37,7 +37,7 @@ namespace ControlCompany.Core
                 // -1 stands for no GameNetworkManager yet, so the line still logs rather than
                 // throwing.
                 int gameVersion = GameNetworkManager.Instance != null ? GameNetworkManager.Instance.gameVersionNum : -1;
-                log.LogInfo($"[compat] ControlCompany 1.3.4 on Lethal Company version number {gameVersion}");
+                log.LogInfo($"[compat] ControlCompany {ControlCompanyPlugin.modVersion} on Lethal Company version number {gameVersion}");
 
                 // The exact game members the per-monster controllers reflect.
                 // If the game renames one, the matching ability is skipped -
@@ -57,8 +57,8 @@ namespace ControlCompany.Core
                 // The list that is actually applied - a quick read on how deep
                 // the mod reaches into vanilla this version.
                 var patched = harmony.GetPatchedMethods().ToList();
-                // The expected count is a fixed number and the version string above is hard-coded;
-                // both must be kept in step with the patch classes and modVersion by hand.
+                // The expected count is a fixed number that must be kept in step with the patch
+                // classes by hand.
                 log.LogInfo($"[compat] Harmony patches applied to {patched.Count} game methods (expected 11): {string.Join(", ", patched.Select(m => $"{m.DeclaringType.Name}.{m.Name}"))}");
 
                 log.LogInfo(missing == 0
